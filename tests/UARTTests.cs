@@ -40,9 +40,9 @@ public class UARTTests
     [Fact]
     public void SendThenReceive()
     {
-        Send_Cmd(1, Bytes("#"), 0);
+        Send_Cmd(1, Bytes("$01M"), 1);
         Receive_Cmd(1, result, 9, 0, ref wT);
-        Assert.Equal(Bytes("#"), result[..2]);
+        Assert.Equal(Bytes("$01MD2"), result[..7]);
     }
 
     [Fact]
